@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PlayerController : MonoBehaviour
+{
+	/// <summary>
+	/// Acorns the player holds, shown on GameUI's acorn slots.
+	/// </summary>
+	public int playerSize;
+	
+	public virtual void InitGame()
+	{
+		GloVar.isFlying = false;
+		GloVar.isProtected = false;
+		playerSize = 0;
+		((GameUI)GameObject.Find("/GameManager").GetComponent(typeof(GameUI))).UpdateDisplayAcorn(playerSize);
+	}
+}
