@@ -113,6 +113,7 @@ public class GameTests
 		Assert.False(GloVar.isFlying);
 		Assert.Equal(new[] { 0, 0, 0 }, Acorns());
 		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(-1, Screen.sleepTimeout);
 		Assert.Null(GameObject.Find("/UIMenuPause"));
 		Assert.Null(GameObject.Find("/UIMenuResult"));
 	}

@@ -85,6 +85,7 @@ public class GameUI : MonoBehaviour
 		menuResult.SetActiveRecursively(false);
 		Time.timeScale = 1.0f;
 		GloVar.isPause = false;
+		UnityEngine.Screen.sleepTimeout = -1;
 		scoreContainer.text = "0";
 		if (GloVar.highScore > 0)
 		{
