@@ -30,32 +30,32 @@ public class GameUI : MonoBehaviour
 	{
 		menuPause = GameObject.Find("/UIMenuPause");
 		menuResult = GameObject.Find("/UIMenuResult");
-		btnPause = ((Button)((GameObject)GameObject.Find("/UI/BtnPause")).GetComponent(typeof(Button)));
-		btnResume = ((Button)((GameObject)GameObject.Find("/UIMenuPause/BtnResume")).GetComponent(typeof(Button)));
-		btnRestart = ((Button)((GameObject)GameObject.Find("/UIMenuPause/BtnRestart")).GetComponent(typeof(Button)));
-		btnMenu = ((Button)((GameObject)GameObject.Find("/UIMenuPause/BtnMenu")).GetComponent(typeof(Button)));
-		btnRestart2 = ((Button)((GameObject)GameObject.Find("/UIMenuResult/BtnRestart")).GetComponent(typeof(Button)));
-		btnMenu2 = ((Button)((GameObject)GameObject.Find("/UIMenuResult/BtnMenu")).GetComponent(typeof(Button)));
-		fontCurrentScore = ((exSpriteFont)((GameObject)GameObject.Find("/UIMenuResult/FontScore")).GetComponent(typeof(exSpriteFont)));
-		fontHighScore = ((exSpriteFont)((GameObject)GameObject.Find("/UIMenuResult/FontHighScore")).GetComponent(typeof(exSpriteFont)));
+		btnPause = GameObject.Find("/UI/BtnPause").GetComponent<Button>();
+		btnResume = GameObject.Find("/UIMenuPause/BtnResume").GetComponent<Button>();
+		btnRestart = GameObject.Find("/UIMenuPause/BtnRestart").GetComponent<Button>();
+		btnMenu = GameObject.Find("/UIMenuPause/BtnMenu").GetComponent<Button>();
+		btnRestart2 = GameObject.Find("/UIMenuResult/BtnRestart").GetComponent<Button>();
+		btnMenu2 = GameObject.Find("/UIMenuResult/BtnMenu").GetComponent<Button>();
+		fontCurrentScore = GameObject.Find("/UIMenuResult/FontScore").GetComponent<exSpriteFont>();
+		fontHighScore = GameObject.Find("/UIMenuResult/FontHighScore").GetComponent<exSpriteFont>();
 		displayAcornSprites = new exSprite[3];
 		int index = 0;
 		int count = 3;
 		for (index = 0; index < count; index++)
 		{
-			displayAcornSprites[index] = ((exSprite)((GameObject)GameObject.Find(RuntimeServices.op_Addition("/UI/DisplayAcorn/DisplayAcorn", index + 1))).GetComponent(typeof(exSprite)));
+			displayAcornSprites[index] = GameObject.Find(RuntimeServices.op_Addition("/UI/DisplayAcorn/DisplayAcorn", index + 1)).GetComponent<exSprite>();
 		}
 		acornIndex = new int[2];
 		// Index 0 is the unlit acorn sprite and index 1 the lit one. Both come from the atlas of
 		// the first slot, so all three slots must share that atlas.
 		acornIndex[0] = displayAcornSprites[0].atlas.GetIndexByName("displayAcorn0");
 		acornIndex[1] = displayAcornSprites[0].atlas.GetIndexByName("displayAcorn1");
-		scoreContainer = ((exSpriteFont)((GameObject)GameObject.FindWithTag("Score")).GetComponent(typeof(exSpriteFont)));
+		scoreContainer = GameObject.FindWithTag("Score").GetComponent<exSpriteFont>();
 		displayPosition = GameObject.Find("/UI/DisplayPosition");
-		fontPositionHighScore = ((exSpriteFont)((GameObject)GameObject.Find("/UI/DisplayPosition/FontHighScore")).GetComponent(typeof(exSpriteFont)));
-		displaySquirrel = ((Transform)GameObject.Find("/UI/DisplayPosition/DisplayPositionSquirrel").transform);
-		gameManager = ((GameManager)((GameUI)this).GetComponent(typeof(GameManager)));
-		playerController = ((PlayerController)((GameObject)GameObject.FindWithTag("Player")).GetComponent(typeof(PlayerController)));
+		fontPositionHighScore = GameObject.Find("/UI/DisplayPosition/FontHighScore").GetComponent<exSpriteFont>();
+		displaySquirrel = GameObject.Find("/UI/DisplayPosition/DisplayPositionSquirrel").transform;
+		gameManager = GetComponent<GameManager>();
+		playerController = GameObject.FindWithTag("Player").GetComponent<PlayerController>();
 		AudioManager.SetMusicVolume(0.2f);
 		UnityEngine.Screen.sleepTimeout = -1;
 	}

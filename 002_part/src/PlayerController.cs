@@ -14,6 +14,6 @@ public class PlayerController : MonoBehaviour
 		GloVar.isFlying = false;
 		GloVar.isProtected = false;
 		playerSize = 0;
-		((GameUI)GameObject.Find("/GameManager").GetComponent(typeof(GameUI))).UpdateDisplayAcorn(playerSize);
+		GameObject.Find("/GameManager").GetComponent<GameUI>().UpdateDisplayAcorn(playerSize);
 	}
 }
