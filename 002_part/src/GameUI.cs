@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -43,7 +42,7 @@ public class GameUI : MonoBehaviour
 		int count = 3;
 		for (index = 0; index < count; index++)
 		{
-			displayAcornSprites[index] = GameObject.Find(RuntimeServices.op_Addition("/UI/DisplayAcorn/DisplayAcorn", index + 1)).GetComponent<exSprite>();
+			displayAcornSprites[index] = GameObject.Find("/UI/DisplayAcorn/DisplayAcorn" + (index + 1)).GetComponent<exSprite>();
 		}
 		acornIndex = new int[2];
 		// Index 0 is the unlit acorn sprite and index 1 the lit one. Both come from the atlas of
@@ -90,7 +89,7 @@ public class GameUI : MonoBehaviour
 		if (GloVar.highScore > 0)
 		{
 			displayPosition.SetActiveRecursively(true);
-			fontPositionHighScore.text = RuntimeServices.op_Addition(string.Empty, GloVar.highScore);
+			fontPositionHighScore.text = GloVar.highScore.ToString();
 			// Each round starts with the progress marker at the bottom. The marker is shown only
 			// once a high score exists, which also keeps UpdateScore from dividing by zero.
 			float squirrelY = 0;
@@ -169,14 +168,14 @@ public class GameUI : MonoBehaviour
 		}
 		// Both labels are floored before display. The stored high score was truncated by an int
 		// cast, which matches the floor for non-negative scores.
-		fontCurrentScore.text = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(GloVar.currentScore));
-		fontHighScore.text = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(GloVar.highScore));
+		fontCurrentScore.text = Mathf.Floor(GloVar.currentScore).ToString();
+		fontHighScore.text = Mathf.Floor(GloVar.highScore).ToString();
 	}
 	
 	public virtual void UpdateDisplayAcorn(int playerSize)
 	{
 		int index = 0;
-		int count = UnityScript.Lang.Extensions.get_length(displayAcornStat);
+		int count = displayAcornStat.Length;
 		for (index = 0; index < count; index++)
 		{
 			// Slot i is lit while playerSize is at least i + 1. The stat flags make sure the
@@ -204,7 +203,7 @@ public class GameUI : MonoBehaviour
 		if (GloVar.behindScore > GloVar.currentScore)
 		{
 			GloVar.currentScore = GloVar.behindScore;
-			scoreContainer.text = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(GloVar.currentScore));
+			scoreContainer.text = Mathf.Floor(GloVar.currentScore).ToString();
 			if (GloVar.highScore > 0)
 			{
 				// Maps progress toward the high score onto 0..240 local units. Reaching half the
