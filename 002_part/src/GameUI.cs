@@ -38,9 +38,7 @@ public class GameUI : MonoBehaviour
 		fontCurrentScore = GameObject.Find("/UIMenuResult/FontScore").GetComponent<exSpriteFont>();
 		fontHighScore = GameObject.Find("/UIMenuResult/FontHighScore").GetComponent<exSpriteFont>();
 		displayAcornSprites = new exSprite[3];
-		int index = 0;
-		int count = 3;
-		for (index = 0; index < count; index++)
+		for (int index = 0; index < displayAcornSprites.Length; index++)
 		{
 			displayAcornSprites[index] = GameObject.Find("/UI/DisplayAcorn/DisplayAcorn" + (index + 1)).GetComponent<exSprite>();
 		}
@@ -92,9 +90,8 @@ public class GameUI : MonoBehaviour
 			fontPositionHighScore.text = GloVar.highScore.ToString();
 			// Each round starts with the progress marker at the bottom. The marker is shown only
 			// once a high score exists, which also keeps UpdateScore from dividing by zero.
-			float squirrelY = 0;
 			Vector3 squirrelPosition = displaySquirrel.localPosition;
-			squirrelPosition.y = squirrelY;
+			squirrelPosition.y = 0;
 			displaySquirrel.localPosition = squirrelPosition;
 		}
 		else
@@ -174,9 +171,7 @@ public class GameUI : MonoBehaviour
 	
 	public virtual void UpdateDisplayAcorn(int playerSize)
 	{
-		int index = 0;
-		int count = displayAcornStat.Length;
-		for (index = 0; index < count; index++)
+		for (int index = 0; index < displayAcornStat.Length; index++)
 		{
 			// Slot i is lit while playerSize is at least i + 1. The stat flags make sure the
 			// sprite is swapped only when a slot's state flips, not on every call.
@@ -208,9 +203,8 @@ public class GameUI : MonoBehaviour
 			{
 				// Maps progress toward the high score onto 0..240 local units. Reaching half the
 				// high score puts the marker at y 120, and beating it pins the marker at 240.
-				float squirrelY = Mathf.Clamp(GloVar.currentScore / GloVar.highScore * 240, 0, 240);
 				Vector3 squirrelPosition = displaySquirrel.localPosition;
-				squirrelPosition.y = squirrelY;
+				squirrelPosition.y = Mathf.Clamp(GloVar.currentScore / GloVar.highScore * 240, 0, 240);
 				displaySquirrel.localPosition = squirrelPosition;
 			}
 		}
