@@ -301,6 +301,12 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 	
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
+	
 	public static class Time
 	{
 		public static float timeScale = 1;

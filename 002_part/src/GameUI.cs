@@ -54,7 +54,7 @@ public class GameUI : MonoBehaviour
 		gameManager = GetComponent<GameManager>();
 		playerController = GameObject.FindWithTag("Player").GetComponent<PlayerController>();
 		AudioManager.SetMusicVolume(0.2f);
-		UnityEngine.Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	public GameUI()
@@ -82,7 +82,7 @@ public class GameUI : MonoBehaviour
 		menuResult.SetActiveRecursively(false);
 		Time.timeScale = 1.0f;
 		GloVar.isPause = false;
-		UnityEngine.Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		scoreContainer.text = "0";
 		if (GloVar.highScore > 0)
 		{
@@ -114,8 +114,9 @@ public class GameUI : MonoBehaviour
 		Time.timeScale = 0.0f;
 		menuPause.SetActiveRecursively(true);
 		GloVar.isPause = true;
-		// Restores the system sleep setting while paused. Play sets -1 to keep the screen awake.
-		UnityEngine.Screen.sleepTimeout = -2;
+		// Restores the system sleep setting while paused. Play sets NeverSleep to keep the screen
+		// awake.
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 	
 	public virtual void ResumeGame(Button btn)
@@ -125,7 +126,7 @@ public class GameUI : MonoBehaviour
 		Time.timeScale = 1.0f;
 		menuPause.SetActiveRecursively(false);
 		GloVar.isPause = false;
-		UnityEngine.Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	public virtual void RestartGame(Button btn)
